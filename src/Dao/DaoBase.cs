@@ -8,7 +8,8 @@ using Npgsql;
 namespace Dao
 {
     /// <summary>
-    /// 数据访问基类：连接串取web.config的SmsGateway，参数取匿名对象的属性(@属性名)
+    /// 数据访问基类：连接串取web.config的SmsGateway，参数取匿名对象的属性(@属性名)；
+    /// 每次执行后连接即还回连接池(处理程序把Dao放在字段里，不会Dispose)
     /// </summary>
     public class DaoBase : IDisposable
     {
@@ -21,6 +22,9 @@ namespace Dao
                 if (_Connection == null)
                 {
                     _Connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["SmsGateway"].ConnectionString);
+                }
+                if (_Connection.State != ConnectionState.Open)
+                {
                     _Connection.Open();
                 }
                 return _Connection;
@@ -42,28 +46,49 @@ namespace Dao
 
         protected DataTable ExecuteTable(string sql, object parameters)
         {
-            using (NpgsqlCommand command = CreateCommand(sql, parameters))
-            using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(command))
+            try
             {
-                DataTable table = new DataTable();
-                adapter.Fill(table);
-                return table;
+                using (NpgsqlCommand command = CreateCommand(sql, parameters))
+                using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(command))
+                {
+                    DataTable table = new DataTable();
+                    adapter.Fill(table);
+                    return table;
+                }
+            }
+            finally
+            {
+                _Connection.Close();
             }
         }
 
         protected int ExecuteNonQuery(string sql, object parameters)
         {
-            using (NpgsqlCommand command = CreateCommand(sql, parameters))
+            try
             {
-                return command.ExecuteNonQuery();
+                using (NpgsqlCommand command = CreateCommand(sql, parameters))
+                {
+                    return command.ExecuteNonQuery();
+                }
+            }
+            finally
+            {
+                _Connection.Close();
             }
         }
 
         protected object ExecuteScalar(string sql, object parameters)
         {
-            using (NpgsqlCommand command = CreateCommand(sql, parameters))
+            try
             {
-                return command.ExecuteScalar();
+                using (NpgsqlCommand command = CreateCommand(sql, parameters))
+                {
+                    return command.ExecuteScalar();
+                }
+            }
+            finally
+            {
+                _Connection.Close();
             }
         }
 
