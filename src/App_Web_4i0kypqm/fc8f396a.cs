@@ -28,7 +28,6 @@ namespace ASP
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/GwDiverter.aspx";
             if ((global::ASP.gwdiverter_aspx.@__initialized == false)) {
-                global::ASP.gwdiverter_aspx.@__stringResource = this.ReadStringResource();
                 dependencies = new string[2];
                 dependencies[0] = "~/GwDiverter.aspx";
                 dependencies[1] = "~/GwDiverter.aspx.cs";
