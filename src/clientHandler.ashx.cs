@@ -344,7 +344,7 @@ public class GwClientHandler : PageHandler<SysUser>
                 string uploadFileName = ClientId + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;
 
                 //生成新的文件名称
-                string newUploadFilePath = "\\UploadFile\\" + uploadFileName;
+                string newUploadFilePath = "/UploadFile/" + uploadFileName;
                 //使用绝对路径
                 string uploadFilePath = AppDomain.CurrentDomain.BaseDirectory + newUploadFilePath;
                 //进行原始文件保存操作

@@ -356,7 +356,7 @@ public class GwProductHandler : PageHandler<SysUser>
             {
                 System.IO.Stream fileContent = uploadFiles[0].InputStream;
                 String name_old = gwProduct.id + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + prefix;     //文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)
-                String uploadFilePath = "\\static\\images\\productIcon\\" + name_old;
+                String uploadFilePath = "/static/images/productIcon/" + name_old;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
                 uploadFiles[0].SaveAs(filepath);
                 gwProduct.icon = uploadFilePath;
@@ -424,7 +424,7 @@ public class GwProductHandler : PageHandler<SysUser>
             {
                 System.IO.Stream fileContent = uploadFiles[0].InputStream;
                 String name_old = gwProduct.id + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + prefix;     /*文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)*/
-                String uploadFilePath = "\\static\\images\\productIcon\\" + name_old;
+                String uploadFilePath = "/static/images/productIcon/" + name_old;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
                 uploadFiles[0].SaveAs(filepath);
                 gwProduct.icon = uploadFilePath;
