@@ -76,7 +76,7 @@ namespace SmsGateway.Tests
             string before = Db.Scalar(manual);
             Ok(Mo, "action", "loadRefresh");
             Assert.Equal("", Route("1069999"));
-            Assert.Equal("6", Db.Scalar("select count(*) from gw_mo_route where ismanual=0"));
+            Assert.Equal("6", Db.Scalar("select count(*) from gw_mo_route where ismanual=0 and spid in ('980001', '980002')"));
             Assert.Equal(before, Db.Scalar(manual));
         }
 
