@@ -71,7 +71,7 @@ CONF
     echo $! > "$dir/fastcgi.pid"
     nginx -c "$dir/nginx.conf"
     for i in $(seq 60); do
-        curl -s -o /dev/null "http://127.0.0.1:$port/Session.aspx" && return
+        curl -sf -o /dev/null "http://127.0.0.1:$port/Session.aspx" && return
         sleep 1
     done
     echo "the site did not answer on :$port" >&2; exit 1

@@ -6,16 +6,10 @@ create table if not exists sm_clientblack (
     effstatus int not null default 0
 );
 
-create table if not exists sm_sendaction (
-    actionid int primary key,
-    actionname varchar(50) not null,
-    actiontype int not null default 0
-);
+-- 导流策略(gw_diverter)即类型为2的发送动作
+create or replace view sm_sendaction as select diverterid as actionid, divertername as actionname, 2 as actiontype from gw_diverter;
 
-create table if not exists sm_operatorgroup (
-    opgroupid int primary key,
-    groupname varchar(50) not null
-);
+create or replace view sm_operatorgroup as select groupid as opgroupid, groupname from gw_op_group;
 
 -- 客户无状态列: 都有效
 create or replace view sm_client as select id as clientid, clientname, 1 as clientstatus from gw_client;
@@ -70,5 +64,3 @@ end
 $$ language plpgsql;
 
 insert into sm_clientblack (clientblackid, blackname, pri) values (1, '默认黑名单', 1);
-insert into sm_sendaction (actionid, actionname, actiontype) values (1, '默认导流', 2);
-insert into sm_operatorgroup (opgroupid, groupname) values (1, '默认通道组');

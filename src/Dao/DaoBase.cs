@@ -46,44 +46,34 @@ namespace Dao
 
         protected DataTable ExecuteTable(string sql, object parameters)
         {
-            try
+            return Execute(sql, parameters, delegate(NpgsqlCommand command)
             {
-                using (NpgsqlCommand command = CreateCommand(sql, parameters))
                 using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(command))
                 {
                     DataTable table = new DataTable();
                     adapter.Fill(table);
                     return table;
                 }
-            }
-            finally
-            {
-                _Connection.Close();
-            }
+            });
         }
 
         protected int ExecuteNonQuery(string sql, object parameters)
         {
-            try
-            {
-                using (NpgsqlCommand command = CreateCommand(sql, parameters))
-                {
-                    return command.ExecuteNonQuery();
-                }
-            }
-            finally
-            {
-                _Connection.Close();
-            }
+            return Execute(sql, parameters, command => command.ExecuteNonQuery());
         }
 
         protected object ExecuteScalar(string sql, object parameters)
+        {
+            return Execute(sql, parameters, command => command.ExecuteScalar());
+        }
+
+        private T Execute<T>(string sql, object parameters, Func<NpgsqlCommand, T> execute)
         {
             try
             {
                 using (NpgsqlCommand command = CreateCommand(sql, parameters))
                 {
-                    return command.ExecuteScalar();
+                    return execute(command);
                 }
             }
             finally

@@ -40,7 +40,6 @@ namespace SmsGateway.Tests
             Assert.Contains(">营销拦截 [优先级:3 ]</option>", html);
             Assert.DoesNotContain("失效拦截", html);
             Assert.Contains("<option value=\"71\" >广东导流</option>", html);
-            Assert.DoesNotContain("重发动作", html);
             Assert.Contains("<option value=\"230001\" >CMPP接入点</option>", html);
             Assert.Contains("<option value=\"1003\" >电信[电信SMGP通道]</option>", html);
             Assert.Contains("<option value=\"71\" >三网通道组</option>", html);
