@@ -4,7 +4,7 @@ using System.Reflection;
 namespace DataAccess
 {
     /// <summary>
-    /// SMSModel实体的数据访问: 实体T读表或视图 sm_类名(小写), 主键为T的第一个属性; 每次调用后关闭连接
+    /// SMSModel实体的数据访问: 实体T读表或视图 sm_类名(小写), 主键为T的第一个属性
     /// </summary>
     public class BLLFactory<T> : Dao.DaoBase where T : class, new()
     {
@@ -29,18 +29,12 @@ namespace DataAccess
             {
                 sql += " order by " + orderBy;
             }
-            using (this)
-            {
-                return QueryList<T>(sql, null);
-            }
+            return QueryList<T>(sql, null);
         }
 
         public T FindByID(object id)
         {
-            using (this)
-            {
-                return QueryFirst<T>("select * from " + Table + " where " + typeof(T).GetProperties()[0].Name + "=@ID", new { ID = id });
-            }
+            return QueryFirst<T>("select * from " + Table + " where " + typeof(T).GetProperties()[0].Name + "=@ID", new { ID = id });
         }
 
         public bool ExistsSpId(string spId)
@@ -58,10 +52,7 @@ namespace DataAccess
             {
                 arguments.Add(property.Name + " => @" + property.Name);
             }
-            using (this)
-            {
-                ExecuteNonQuery("select " + procedure + "(" + string.Join(", ", arguments) + ")", parameters);
-            }
+            ExecuteNonQuery("select " + procedure + "(" + string.Join(", ", arguments) + ")", parameters);
         }
     }
 }
