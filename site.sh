@@ -57,6 +57,7 @@ http {
     server {
         listen 127.0.0.1:$port;
         root $site;
+        charset utf-8;
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param PATH_INFO "";

@@ -36,7 +36,7 @@ insert into sys_user (userid, username, password) values ('admin', '系统管理
 
 -- 502的目标为通道编号(见 02_*.sql 的通道)
 insert into sys_user_right (userid, rightid, targetids) values
-    ('admin', '106', ''), ('admin', '1062', ''), ('admin', '1031', ''), ('admin', '1032', ''),
+    ('admin', '106', ''), ('admin', '1062', ''), ('admin', '103', ''), ('admin', '1031', ''), ('admin', '1032', ''),
     ('admin', '1034', ''), ('admin', '1071', ''), ('admin', '404', ''), ('admin', '502', '1001,1002,1003'),
     ('admin', '3061', ''), ('admin', '3062', ''), ('admin', '3063', ''), ('admin', '3023', ''), ('admin', '3024', '');
 

@@ -1,7 +1,14 @@
+using System.Collections.Generic;
+
 namespace Dao
 {
     public class GwRptCodeDao : DaoBase
     {
+        public List<RptCode> LoadList()
+        {
+            return QueryList<RptCode>("select * from gw_rpt_code order by oldcode", null);
+        }
+
         public RptCode GetRptCode(string oldCode)
         {
             return QueryFirst<RptCode>("select * from gw_rpt_code where oldcode=@OldCode", new { OldCode = oldCode });

@@ -4,7 +4,7 @@
         <li><a href="GwMoRoute.aspx">上行路由</a></li>
         <li><a href="gwspupdate.aspx">新增SP账号</a></li>
         <li><a href="../GwDiverter.aspx">导流策略</a></li>
-        <li><a href="../GwRptCodeUpdate.aspx">添加状态报告代码</a></li>
+        <li><a href="../GwRptCode.aspx">状态报告代码</a></li>
         <li><a href="../admin/GwStatisProfit.aspx">利润统计</a></li>
         <li><a href="../admin/SysOperationLog.aspx">操作日志</a></li>
         <li><a href="../Default/test/Pinfo.aspx">网关标准协议介绍</a></li>

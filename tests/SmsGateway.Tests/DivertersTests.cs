@@ -42,10 +42,12 @@ namespace SmsGateway.Tests
             Assert.Equal("删除失败！", result.GetProperty("Message").GetString());
         }
 
-        [Fact]
-        public void AddPageOffersActiveChannelsAndProvinces()
+        [Theory]
+        [InlineData("?action=add")]
+        [InlineData("")]
+        public void AddPageOffersActiveChannelsAndProvinces(string query)
         {
-            string html = Site.Admin().GetHtml("/GwDiverterUpdate.aspx?action=add");
+            string html = Site.Admin().GetHtml("/GwDiverterUpdate.aspx" + query);
             Assert.Contains("添加导流策略", html);
             Assert.Contains("<option value=\"1003\">1003-电信SMGP通道</option>", html);
             Assert.DoesNotContain("1004-", html);
@@ -58,6 +60,7 @@ namespace SmsGateway.Tests
             string html = Site.Admin().GetHtml("/GwDiverterUpdate.aspx?action=edit&DiverterID=603");
             Assert.Contains("value=\"编辑策略\"", html);
             Assert.Contains("<td>退订</td>", html);
+            Assert.Contains("<td>广东,上海</td>", html);
             Assert.Contains("<option value=\"1002\" selected>1002-联通SGIP通道</option>", html);
             Assert.Contains("&quot;CMOPID&quot;:1002", html);
             Assert.Contains("[\\&quot;广东\\&quot;,\\&quot;上海\\&quot;]", html);
@@ -71,6 +74,22 @@ namespace SmsGateway.Tests
             var text = Site.Text(site.Post(Codes, "action", "addDeal", "OldCode", "A601", "NewCode", "DELIVRD", "Remark", "r"));
             Assert.Contains("alert('添加成功！')", text);
             Assert.Equal("1", Rpt("oldcode='A601' and newcode='DELIVRD'"));
+        }
+
+        [Fact]
+        public void CodeListLinksAddedCodesAndDeletesSelected()
+        {
+            Site site = Site.Admin();
+            foreach (string code in new[] { "L:601", "L:602" })
+            {
+                Assert.Contains("location.href='GwRptCode.aspx'", Site.Text(site.Post(Codes, "action", "addDeal", "OldCode", code, "NewCode", "DELIVRD", "Remark", "")));
+            }
+            string html = site.GetHtml("/GwRptCode.aspx");
+            Assert.Contains("<input type=\"checkbox\" name=\"OldCode\" value=\"L:602\" />", html);
+            Assert.Contains("href=\"GwRptCodeUpdate.aspx?action=edit&amp;OldCode=L%3a601\">修改</a>", html);
+            Assert.Contains("href=\"GwRptCodeUpdate.aspx?action=del&amp;OldCode=L%3a602\"", html);
+            Assert.Contains("alert('删除成功！')", Site.Text(site.Post(Codes, "action", "delSelect", "OldCode", "L:601", "OldCode", "L:602")));
+            Assert.Equal("0", Rpt("oldcode like 'L:60%'"));
         }
 
         [Theory]
@@ -107,6 +126,7 @@ namespace SmsGateway.Tests
 
         [Theory]
         [InlineData("/GwDiverter.aspx")]
+        [InlineData("/GwRptCode.aspx")]
         [InlineData("/GwDiverterUpdate.aspx?action=add")]
         [InlineData("/GwDiverterUpdate.aspx?action=edit&DiverterID=603")]
         [InlineData(Codes)]

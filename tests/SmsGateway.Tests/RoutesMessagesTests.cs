@@ -34,6 +34,7 @@ namespace SmsGateway.Tests
             string html = Site.Admin().GetHtml("/web/GwMoRoute.aspx");
             Assert.Contains("<option value=\"980002\">tianhe-980002</option>", html);
             Assert.Contains("<option value=\"1004\">1004-移动备用通道</option>", html);
+            Assert.Contains("fetch('../Routes/GwMoRouteHandler.ashx'", html);
         }
 
         [Theory]
@@ -96,7 +97,7 @@ namespace SmsGateway.Tests
 
         [Theory]
         [InlineData("230001", "1001", "980001", "1069001", "2024-05-01", "2", "M2")]
-        [InlineData("", "", "", "106900188", "", "1", "M1")]
+        [InlineData("", "", "", "106900188", "", "1", "<td>2024/5/1 9:00:00</td>")]
         [InlineData("230000", "", "", "", "2024-05-02", "0", "暂无信息")]
         public void ReceivedMessagesFilterAndPage(string ap, string op, string sp, string dest, string date, string total, string mark)
         {
@@ -119,6 +120,8 @@ namespace SmsGateway.Tests
             string html = Get(m, "TableList");
             Assert.Contains("<span>1069001</span><span class=\"text-danger\">88</span>", html);
             Assert.Contains("失败短信已补发", html);
+            Assert.Contains("<td>2.5</td>", html);
+            Assert.Contains("<td>无法计算</td>", html);
             Assert.DoesNotContain("A6", html);
             foreach (string label in new[] { "-primary\">发送成功(DELIVRD)", "-danger\">AP提交失败(5)", "-danger\">OP提交失败(7)", "-warning\">发送失败(UNDELIV)", "\">未知" })
             {

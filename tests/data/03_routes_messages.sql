@@ -9,6 +9,7 @@ insert into gw_sm (apmid, spid, apid, accesscode, extno, submittime, apresult, o
     ('A5', '980002', 230002, '1069002', '', '2024-05-01 10:20', 0, 0, '', 0, 0),
     ('A6', '980002', 230002, '1069002', '', '2024-05-01 11:00', 0, 0, 'DELIVRD', 1, 0),
     ('A7', '980001', 230001, '1069001', '', '2024-05-02 10:00', 0, 0, 'DELIVRD', 0, 0);
+update gw_sm set opdelivertime = submittime + interval '2.5 seconds' where apmid='A1';
 
 insert into gw_dm (opmid, spid, apid, opid, accesscode, delivertime) values ('M1', '980001', 230001, 1001, '106900188', '2024-05-01 09:00'),
     ('M2', '980001', 230001, 1001, '1069001', '2024-05-01 12:00'),
