@@ -1,9 +1,10 @@
 <%@ Page Language="C#" MasterPageFile="~/main.master" AutoEventWireup="true" Inherits="_GwMoRoute" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <% string opOptions = GenerateOPIDOptions(), spOptions = GenerateSpIDOptions(); %>
     <form id="queryForm" onsubmit="return loadRoutes(1);">
     <p>
-        通道：<select name="opID"><option value="0">全部</option><%= GenerateOPIDOptions() %></select>
-        SP账号：<select name="spID"><option value="">全部</option><%= GenerateSpIDOptions() %></select>
+        通道：<select name="opID"><option value="0">全部</option><%= opOptions %></select>
+        SP账号：<select name="spID"><option value="">全部</option><%= spOptions %></select>
         上行接入号：<input type="text" name="accessCode" />
         <button type="submit">查询</button>
         <button type="button" onclick="answer({ action: 'loadRefresh' });">同步上行路由</button>
@@ -18,8 +19,8 @@
     <form id="routeForm" onsubmit="return saveRoute(this);">
         <h5 id="routeTitle">添加上行路由</h5>
         <input type="hidden" name="routeID" value="" />
-        通道：<select name="opID"><option value="0">请选择</option><%= GenerateOPIDOptions() %></select>
-        SP账号：<select name="spID" onchange="fillAccessCode(this.value);"><option value="">请选择</option><%= GenerateSpIDOptions() %></select>
+        通道：<select name="opID"><option value="0">请选择</option><%= opOptions %></select>
+        SP账号：<select name="spID" onchange="fillAccessCode(this.value);"><option value="">请选择</option><%= spOptions %></select>
         上行接入号：<input type="text" name="accessCode" />
         优先级：<select name="priority"><option value="0">普通</option><option value="1">优先</option></select>
         <button type="submit">保存</button> <button type="button" onclick="newRoute();">新增</button>
