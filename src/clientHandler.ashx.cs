@@ -76,30 +76,30 @@ public class GwClientHandler : PageHandler<SysUser>
                     {
                         statusName = "已认证";
                     }
-                    html += "<tr ><td>" + item.ClientID + "</td>"
-                          + "<td>" + item.Company + "</td>"
-                          + "<td>" + item.ClientName + "</td>"
-                          + "<td>" + item.Telephone + "</td>"
+                    html += "<tr ><td>" + HttpUtility.HtmlEncode(item.ClientID) + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.Company) + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.ClientName) + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.Telephone) + "</td>"
                           + "<td>" + item.Top_up_Amount_Total + "元</td>"
-                          + "<td>" + item.Agent + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.Agent) + "</td>"
                           + "<td>" + statusName + "</td>"
                           ;
                     html += "<td>";
 
-                    string url = "http://" + serviceIp + ":" + clientPort + "/Attachedlogin.aspx?action=Attachedlogin&account=" + item.Account + "&password=" + item.Password;
+                    string url = "http://" + serviceIp + ":" + clientPort + "/Attachedlogin.aspx?action=Attachedlogin&account=" + HttpUtility.UrlEncode(item.Account) + "&password=" + HttpUtility.UrlEncode(item.Password);
 
-                    html += string.Format("<a class=\"action-modal-login btn btn-success btn-xs \" href=\"{0}\" data-id=\"{1}\" target=\"_blank\">", url, item.ClientID);
+                    html += string.Format("<a class=\"action-modal-login btn btn-success btn-xs \" href=\"{0}\" data-id=\"{1}\" target=\"_blank\">", url, HttpUtility.HtmlAttributeEncode(item.ClientID));
                     html += "&nbsp;登录</a>&nbsp;";
-                    html += string.Format("<a class=\"action-modal-edit btn btn-xs btn-primary\" href=\"javascript:;\" data-id=\"{0}\">", item.ClientID);
+                    html += string.Format("<a class=\"action-modal-edit btn btn-xs btn-primary\" href=\"javascript:;\" data-id=\"{0}\">", HttpUtility.HtmlAttributeEncode(item.ClientID));
                     html += "编辑";
                     html += "</a>&nbsp;";
-                    html += string.Format("<a class=\"action-modal-white btn btn-xs btn-primary\" href=\"javascript:;\" data-id=\"{0}\">", item.ClientID);
+                    html += string.Format("<a class=\"action-modal-white btn btn-xs btn-primary\" href=\"javascript:;\" data-id=\"{0}\">", HttpUtility.HtmlAttributeEncode(item.ClientID));
                     html += "白名单";
                     html += "</a>&nbsp;";
-                    html += string.Format("<a class=\"action-modal-black btn btn-xs btn-primary\" href=\"javascript:;\" data-id=\"{0}\">", item.ClientID);
+                    html += string.Format("<a class=\"action-modal-black btn btn-xs btn-primary\" href=\"javascript:;\" data-id=\"{0}\">", HttpUtility.HtmlAttributeEncode(item.ClientID));
                     html += "黑名单";
                     html += "</a>&nbsp;";
-                    html += string.Format("<a class=\"action-delete btn btn-xs btn-default\" href=\"javascript:;\" data-id=\"{0}\">", item.ClientID);
+                    html += string.Format("<a class=\"action-delete btn btn-xs btn-default\" href=\"javascript:;\" data-id=\"{0}\">", HttpUtility.HtmlAttributeEncode(item.ClientID));
                     html += "删除";
                     html += "</a>";
                     html += "</td>"
@@ -135,13 +135,13 @@ public class GwClientHandler : PageHandler<SysUser>
                     {
                         statusName = "已认证";
                     }
-                    html += "<tr><td  rowspan=\"1\" ><input type=\"checkbox\"name=\"checkbox\" value=\"" + item.ClientID + "\"/></td>";
-                    html += "<td>" + item.ClientID + "</td>"
-                          + "<td>" + item.Company + "</td>"
-                          + "<td>" + item.ClientName + "</td>"
-                          + "<td>" + item.Telephone + "</td>"
+                    html += "<tr><td  rowspan=\"1\" ><input type=\"checkbox\"name=\"checkbox\" value=\"" + HttpUtility.HtmlAttributeEncode(item.ClientID) + "\"/></td>";
+                    html += "<td>" + HttpUtility.HtmlEncode(item.ClientID) + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.Company) + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.ClientName) + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.Telephone) + "</td>"
                           + "<td>" + item.Top_up_Amount_Total + "元</td>"
-                          + "<td>" + item.Agent + "</td>"
+                          + "<td>" + HttpUtility.HtmlEncode(item.Agent) + "</td>"
                           + "<td>" + statusName + "</td>"
                           ;
 
@@ -277,7 +277,7 @@ public class GwClientHandler : PageHandler<SysUser>
         {
             throw new ArgumentException("客户账号不能为空，且必须为公司名称！");
         }
-        if (string.IsNullOrEmpty(password) || !Regex.IsMatch(password, "[a-zA-Z0-9]{4,10}"))
+        if (string.IsNullOrEmpty(password) || !Regex.IsMatch(password, "^[a-zA-Z0-9]{4,10}$"))
         {
             throw new ArgumentException("客户密码不能为空，且必须为4-10位英文或数字字符组合！");
         }
@@ -309,13 +309,14 @@ public class GwClientHandler : PageHandler<SysUser>
         string remark = context.GetString("remark");
         string agent = context.GetString("agent");
         string company = context.GetString("company");
+        string clientName = context.GetString("clientName");
         string streamListData = JsonConvert.SerializeObject(context.GetString("permissionData").Split(','));
 
         if (string.IsNullOrEmpty(ClientId))
         {
             throw new ArgumentException("客户账号不能为空，且必须为公司名称！");
         }
-        if (string.IsNullOrEmpty(password) || !Regex.IsMatch(password, "[a-zA-Z0-9]{4,10}"))
+        if (string.IsNullOrEmpty(password) || !Regex.IsMatch(password, "^[a-zA-Z0-9]{4,10}$"))
         {
             throw new ArgumentException("客户密码不能为空，且必须为4-10位英文或数字字符组合！");
         }
@@ -341,7 +342,7 @@ public class GwClientHandler : PageHandler<SysUser>
             {
                 //声明一个Stream，将HttpPostFile的数据流装入
                 Stream fileStream = files[0].InputStream;
-                string uploadFileName = ClientId + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;
+                string uploadFileName = Path.GetFileName(ClientId) + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;
 
                 //生成新的文件名称
                 string newUploadFilePath = "/UploadFile/" + uploadFileName;
@@ -373,6 +374,7 @@ public class GwClientHandler : PageHandler<SysUser>
         GwClient onfo = new GwClient();
         onfo.ClientID = ClientId;
         onfo.Password = password;
+        onfo.ClientName = clientName;
         onfo.Address = address;
         onfo.Remark = remark;
         onfo.Telephone = telephone;

@@ -118,7 +118,7 @@ public class GwSm : PageHandler<SysUser>
                 str += "<tr>";
                 str += "<td>" + item.OPMID + "</td>";
                 str += "<td><span class=\"label " + css + "\">" + errMsg + "</span></td>";
-                str += "<td colspan=\"9\" class=\"text-right\">" + item.MsgContent + "</td>";
+                str += "<td colspan=\"9\" class=\"text-right\">" + HttpUtility.HtmlEncode(item.MsgContent) + "</td>";
 
                 str += "<td class=\"text-right text-info\">" + (item.OpDeliverTime == DateTime.MinValue ? string.Empty : item.OpDeliverTime.ToString("yy-MM-dd HH:mm:ss")) + "</td>";
 
@@ -204,7 +204,7 @@ public class GwSm : PageHandler<SysUser>
                         ResendFlagName = "<span class='text-success'>补发记录</span>";
                     }
                     str += "<td>" + ResendFlagName + "</td>";//是否补发
-                    str += "<td>" + Math.Round((item.OpDeliverTime - item.SubmitTime).TotalSeconds, 3) + "</td>";//步骤七{SP请求时间}
+                    str += "<td>" + (item.OpDeliverTime == DateTime.MinValue ? string.Empty : Math.Round((item.OpDeliverTime - item.SubmitTime).TotalSeconds, 3).ToString()) + "</td>";//步骤七{SP请求时间}
                     str += "<td>" + item.APFeeCount + "/" + item.OPFeeCount + "</td>";
                     str += "<td>" + item.APResult + "/" + item.OPResult + "</td>";
                     str += "<td class=\"text-right\">" + (item.SubmitTime == DateTime.MinValue ? string.Empty : item.SubmitTime.ToString("yy-MM-dd HH:mm:ss")) + "</td>";
@@ -213,7 +213,7 @@ public class GwSm : PageHandler<SysUser>
                     str += "<tr>";
                     str += "<td>" + item.OPMID + "</td>";
                     str += "<td><span class=\"label " + css + "\">" + errMsg + "</span></td>";
-                    str += "<td colspan=\"9\" class=\"text-right\">" + item.MsgContent + "</td>";
+                    str += "<td colspan=\"9\" class=\"text-right\">" + HttpUtility.HtmlEncode(item.MsgContent) + "</td>";
                     str += "<td class=\"text-right text-info\">" + (item.OpDeliverTime == DateTime.MinValue ? string.Empty : item.OpDeliverTime.ToString("yy-MM-dd HH:mm:ss")) + "</td>";
                     str += "</tr>";
                 }

@@ -58,7 +58,7 @@ public class GwRptCodeUpdate : PageBase<Model.SysUser>, System.Web.SessionState.
             CheckRight("1034", Common.FailedOperation.Redirect);
             using (Dao.GwRptCodeDao dao = new Dao.GwRptCodeDao())
             {
-                string[] codes = Convert.ToString(Request["OldCode"]).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] codes = Convert.ToString(Request["OldCode"] ?? "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 bool failed = false;
                 foreach (string code in codes)
                 {

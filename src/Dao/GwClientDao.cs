@@ -43,8 +43,8 @@ namespace Dao
         /// </summary>
         public void Add(GwClient info)
         {
-            ExecuteNonQuery("insert into gw_client (clientid, account, password, company, address, remark, telephone, agent, permissiondata, parentid, certification_status) values (@ClientID, @ClientID, @Password, @Company, @Address, @Remark, @Telephone, @Agent, @PermissionData, @ParentId, @Certification_Status)",
-                new { info.ClientID, info.Password, info.Company, info.Address, info.Remark, info.Telephone, info.Agent, info.PermissionData, info.ParentId, info.Certification_Status });
+            ExecuteNonQuery("insert into gw_client (clientid, account, password, clientname, company, address, remark, telephone, agent, permissiondata, parentid, certification_status) values (@ClientID, @ClientID, @Password, @ClientName, @Company, @Address, @Remark, @Telephone, @Agent, @PermissionData, @ParentId, @Certification_Status)",
+                new { info.ClientID, info.Password, info.ClientName, info.Company, info.Address, info.Remark, info.Telephone, info.Agent, info.PermissionData, info.ParentId, info.Certification_Status });
         }
 
         public void Update(GwClient info)

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Web;
 using Dao;
 using Model;
 using Common;
@@ -58,10 +59,10 @@ public class GwAuditCacheHandler : PageHandler<SysUser>
                     DataRowReader reader = new DataRowReader(row);
                     html.Append("<tr>");
                     html.AppendFormat("<td><input type=\"checkbox\" name=\"hashCode\" checked value=\"{0}\" /></td>", reader.GetString("HASH_CODE"));
-                    html.Append("<td>" + reader.GetString("SP_ID") + "</td>");
-                    html.Append("<td>" + reader.GetString("OP_NAME") + "</td>");
-                    html.Append("<td>" + reader.GetString("MSG_CONTENT") + "</td>");
-                    html.Append("<td>" + reader.GetString("KEYWORD") + "</td>");
+                    html.Append("<td>" + HttpUtility.HtmlEncode(reader.GetString("SP_ID")) + "</td>");
+                    html.Append("<td>" + HttpUtility.HtmlEncode(reader.GetString("OP_NAME")) + "</td>");
+                    html.Append("<td>" + HttpUtility.HtmlEncode(reader.GetString("MSG_CONTENT")) + "</td>");
+                    html.Append("<td>" + HttpUtility.HtmlEncode(reader.GetString("KEYWORD")) + "</td>");
                     //统计
                     var cnt = reader.GetInt("CNT");
                     if (cnt > 1)
@@ -114,7 +115,7 @@ public class GwAuditCacheHandler : PageHandler<SysUser>
                 }
             }
             resultText.AppendLine();
-            resultText.AppendFormat("批量" + GetStatusText(status) + "完成，共" + hashCodes.Length + "个内容！");
+            resultText.AppendFormat("批量" + GetStatusText(status) + "完成，共" + list.Count() + "个内容！");
             return new JsonPageResult(true, resultText.ToString());
         }
     }
@@ -158,7 +159,7 @@ public class GwAuditCacheHandler : PageHandler<SysUser>
                 }
             }
             resultText.AppendLine();
-            resultText.AppendFormat("批量" + GetStatusText(status) + "完成，共" + hashCodes.Length + "个内容！");
+            resultText.AppendFormat("批量" + GetStatusText(status) + "完成，共" + list.Count() + "个内容！");
             return new JsonPageResult(true, resultText.ToString());
         }
     }

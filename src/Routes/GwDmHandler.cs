@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Web;
 using Dao;
 using Common;
 using Model;
@@ -52,7 +53,7 @@ public class GwDm : PageHandler<SysUser>
                 html += "<td>" + model.DeliverTime + "</td>";
                 html += "</tr>";
                 html += "<tr>";
-                html += "<td colspan=\"12\" height=\"25\" align=\"right\" style=\"text-align:right;\">" + model.MsgContent + "</td>";
+                html += "<td colspan=\"12\" height=\"25\" align=\"right\" style=\"text-align:right;\">" + HttpUtility.HtmlEncode(model.MsgContent) + "</td>";
                 html += "</tr>";
             }
         }

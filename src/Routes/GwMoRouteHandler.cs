@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Web;
 using Dao;
 using Model;
 using Common;
@@ -47,7 +48,7 @@ public class GwMoRouteHandler : PageHandler<SysUser>
                 foreach (var moRoute in moRouteList)
                 {
                     priority = moRoute.PriorityName;
-                    html += "<tr >" + "<td>" + moRoute.OpID + "</td>" + "<td>" + moRoute.AccessCode + "</td>" + "<td>" + priority + "</td>" + "<td>" + moRoute.SpID + "</td>";
+                    html += "<tr >" + "<td>" + moRoute.OpID + "</td>" + "<td>" + HttpUtility.HtmlEncode(moRoute.AccessCode) + "</td>" + "<td>" + priority + "</td>" + "<td>" + HttpUtility.HtmlEncode(moRoute.SpID) + "</td>";
                     html += "<td>";
                     if (moRoute.IsManual == (int)IsManual.Y)
                     {

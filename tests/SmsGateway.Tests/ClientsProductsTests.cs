@@ -54,21 +54,25 @@ namespace SmsGateway.Tests
         {
             var m = Ok(admin.Handler(C, "action", "loadGwClientAllPageList", "pageIndex", "2", "pageSize", "2"));
             Assert.Equal(3, m.GetProperty("TableList").GetString().Split("type=\"checkbox\"").Length);
+            Assert.Contains("<td>甲&amp;乙</td>", Text(admin.Handler(C, "action", "loadGwClientAllPageList", "pageSize", "100"), "TableList"));
         }
 
         [Fact]
         public void SaveClient()
         {
-            Assert.Equal("创建账户成功！", Ok(admin.Handler(C, "action", "save", "clientID", "c_new1", "password", "abc123", "company", "新公司")).GetString());
+            Assert.Equal("创建账户成功！", Ok(admin.Handler(C, "action", "save", "clientID", "c_new1", "password", "abc123", "company", "新公司", "clientName", "王&五")).GetString());
             Assert.Equal("新公司|admin|c_new1", Row("select company || '|' || parentid || '|' || account from gw_client where clientid='c_new1'"));
+            Assert.Contains("<td>王&amp;五</td>", Text(admin.Handler(C, "action", "loadGwClientPageList", "ClientName", "王&五"), "TableList"));
         }
 
-        [Fact]
-        public void SaveWithCertificate()
+        [Theory]
+        [InlineData("c_new2", "c_new2")]
+        [InlineData("星河/c_new3", "c_new3")]
+        public void SaveWithCertificate(string id, string file)
         {
-            Ok(Multi(C, "id.jpg", "action", "save", "clientID", "c_new2", "password", "abc123"));
-            string path = Row("select certificate_path from gw_client_certification where client_id='c_new2'");
-            Assert.Contains("/UploadFile/c_new2-", path);
+            Ok(Multi(C, "id.jpg", "action", "save", "clientID", id, "password", "abc123"));
+            string path = Row("select certificate_path from gw_client_certification where client_id='" + id + "'");
+            Assert.Contains("/UploadFile/" + file + "-", path);
             Assert.True(File.Exists(path));
         }
 
@@ -187,8 +191,9 @@ namespace SmsGateway.Tests
         [Fact]
         public void UpdateProduct()
         {
-            Ok(admin.Handler(P, "action", "update", "id", "202", "name", "乙改", "classes", "1", "parent_id", "1", "sort", "7", "icon", "/x.png"));
+            Ok(admin.Handler(P, "action", "update", "id", "202", "name", "乙改", "classes", "1", "parent_id", "1", "sort", "7", "icon", "/x.png", "remark", "备&注"));
             Assert.Equal("乙改0,1,2027/x.png", Row("select name || path || sort || icon from gw_product where id='202'"));
+            Assert.Contains("<td>备&amp;注</td>", Text(admin.Handler(P, "action", "LoadGwProductPageList", "name", "乙改"), "str"));
         }
 
         [Fact]

@@ -107,6 +107,17 @@ namespace SmsGateway.Tests
             Assert.Contains(mark, Get(m, "html"));
         }
 
+        [Theory]
+        [InlineData("/gwSmHandler.ashx", "loadGwSmPageList", "TableList", ">您好&amp;再见</td>")]
+        [InlineData("/gwSmHandler.ashx", "loadGwSmResendPageList", "TableList", ">您好&amp;再见</td>")]
+        [InlineData("/Routes/GwDmHandler.ashx", "loadGwDmPageList", "html", ">您好&amp;再见</td>")]
+        [InlineData(Mo, "loadGwMoRoutePageList", "html", "<td>1068&amp;1</td>")]
+        public void StoredTextListedAsText(string path, string action, string list, string text)
+        {
+            var m = Ok(path, "action", action, "SelectedDate", "2024-05-01", "BeginTime", "10:00:00", "EndTime", "11:30:00", "accessCode", "1068");
+            Assert.Contains(text, Get(m, list));
+        }
+
         static JsonElement Sent(string action, string end, string status = "-1", string sp = "")
         {
             return Ok("/gwSmHandler.ashx", "action", action, "SelectedDate", "2024-05-01", "BeginTime", "10:00:00", "EndTime", end, "TStatus", status, "SelectedSpID", sp);

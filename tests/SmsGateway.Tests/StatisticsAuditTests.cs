@@ -54,6 +54,14 @@ namespace SmsGateway.Tests
         }
 
         [Fact]
+        public void LoadStatisProfitRefusedWithoutRight()
+        {
+            Site site = new Site();
+            site.Login("clerk", "clerk123");
+            Assert.Equal("您没有此操作的权限(502)！", Site.Text(site.Post("/admin/Handler/GwStatisProfitHandler.ashx", "action", "loadStatisProfit", "begintime", "2023-01-01", "endtime", "2023-01-03")));
+        }
+
+        [Fact]
         public void LoadStatisProfitSumsFeesByDay()
         {
             Assert.EndsWith("净利润(元);2023-01-01,8,7,4.3,4,3.7,3;2023-01-02,2,2,1.5,1.5,0.5,0.5;", Statis("day", "2023-01-03", "0"));
@@ -91,6 +99,13 @@ namespace SmsGateway.Tests
                 "content", content, "spids", spids, "pageSize", size, "pageIndex", index).GetProperty("Message");
             var found = Regex.Matches(msg.GetProperty("html").GetString(), "value=\"(\\w+)\" /></td>(?:<td>.*?</td>){4}<td>(\\d+)");
             Assert.Equal(rows, string.Join(",", found.Select(m => m.Groups[1] + ":" + m.Groups[2])) + "|" + msg.GetProperty("totalCount"));
+        }
+
+        [Fact]
+        public void LoadShowsMessageTextAsText()
+        {
+            string html = Site.Admin().Handler(Audit, "action", "load", "StartTime", "2023-03-01", "EndTime", "2023-03-02", "auditingStatus", "4").GetProperty("Message").GetProperty("html").GetString();
+            Assert.Contains("<td>中奖C&amp;优惠</td>", html);
         }
 
         [Fact]

@@ -29,6 +29,7 @@ public class GwStatisProfitHandler : PageHandler<SysUser>
     /// </summary>
     private JsonPageResult loadStatisProfit(PageContext<SysUser> context)
     {
+        context.CheckRight("502", FailedOperation.Text);
         DateTime begintime = context.GetDateTime("begintime");
         DateTime endtime = context.GetDateTime("endtime");
         string spID = context.GetString("spid");

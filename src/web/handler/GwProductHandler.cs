@@ -129,11 +129,11 @@ public class GwProductHandler : PageHandler<SysUser>
         {
             foreach (var product in gwProductList)
             {
-                str += "<tr><td  rowspan=\"1\" ><input type=\"checkbox\"name=\"checkbox\" value=\"" + product.id + "\"/></td><td rowspan=\"1\">" + product.name + "</td>";
+                str += "<tr><td  rowspan=\"1\" ><input type=\"checkbox\"name=\"checkbox\" value=\"" + product.id + "\"/></td><td rowspan=\"1\">" + System.Web.HttpUtility.HtmlEncode(product.name) + "</td>";
                 str += "<td>";
-                str += string.Format(@"<img src='{0}' />", product.icon);
+                str += string.Format(@"<img src='{0}' />", System.Web.HttpUtility.HtmlAttributeEncode(product.icon));
                 str +="</td>";
-                str += "<td>" + product.instructions + "</td>";
+                str += "<td>" + System.Web.HttpUtility.HtmlEncode(product.instructions) + "</td>";
                 str += "<td>" + classesToName(product.classes) + "</td>";
                 str += "<td>" + gwProductClassToName(product.parent_id) + "</td>";
                 str += "<td>" + isDefaultToName(product.is_default) + "</td>";
@@ -142,7 +142,7 @@ public class GwProductHandler : PageHandler<SysUser>
                 str += "<td>" + opGroupIdToName(product.op_group_id) + "</td>";
                 str += "<td>" + apiSpXhIdToName(product.api_sp_xh_id) + "</td>";
                 str += "<td>" + product.giving_num + "</td>";
-                str += "<td>" + product.remark + "</td>";
+                str += "<td>" + System.Web.HttpUtility.HtmlEncode(product.remark) + "</td>";
                 str += "<td rowspan=\"1\" class=\"text-right\">";
                 if (context.HasRight("3023"))
                 {
@@ -196,7 +196,7 @@ public class GwProductHandler : PageHandler<SysUser>
         GwProduct gwProduct = GwProductClassList.Find(gp => gp.id == gwProductId);
         if (gwProduct != null)
         {
-            return string.Format("{0}<div class=\"text-muted\">{1}</div>", gwProduct.id, gwProduct.name);
+            return string.Format("{0}<div class=\"text-muted\">{1}</div>", gwProduct.id, System.Web.HttpUtility.HtmlEncode(gwProduct.name));
         }
         return string.Format("{0}", gwProductId);
     }
@@ -355,7 +355,7 @@ public class GwProductHandler : PageHandler<SysUser>
             if ((prefix.ToLower() == ".jpg") || (prefix.ToLower() == ".jpeg") || (prefix.ToLower() == ".gif") || (prefix.ToLower() == ".png"))
             {
                 System.IO.Stream fileContent = uploadFiles[0].InputStream;
-                String name_old = gwProduct.id + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + prefix;     //文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)
+                String name_old = System.IO.Path.GetFileName(gwProduct.id) + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + prefix;     //文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)
                 String uploadFilePath = "/static/images/productIcon/" + name_old;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
                 uploadFiles[0].SaveAs(filepath);
@@ -447,7 +447,7 @@ public class GwProductHandler : PageHandler<SysUser>
         }
         if (!_Dao.UpdateIs_enable(productId, is_enable))
         {
-            throw new ArgumentNullException("修改产品状态失败！");
+            throw new ArgumentException("修改产品状态失败！");
         }
         return new JsonPageResult(true, "更改产品状态成功！");
     }
