@@ -1,1 +1,1 @@
-<%@ WebHandler Language="C#" Class="GwSm" %>
+<%@ WebHandler Language="C#" Class="GwSmHandler" %>

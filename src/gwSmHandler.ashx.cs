@@ -4,7 +4,7 @@ using Dao;
 using Model;
 using System.Collections.Generic;
 
-public class GwSm : PageHandler<SysUser>
+public class GwSmHandler : PageHandler<SysUser>
 {
     private GwSmDao dao = new GwSmDao();
 

@@ -1,1 +1,1 @@
-<%@ WebHandler Language="C#" Class="GwDm" %>
+<%@ WebHandler Language="C#" Class="GwDmHandler" %>

@@ -5,7 +5,7 @@ using Dao;
 using Common;
 using Model;
 
-public class GwDm : PageHandler<SysUser>
+public class GwDmHandler : PageHandler<SysUser>
 {
     private GwDmDao dao = new GwDmDao();
     public override JsonPageResult ProcessRequestInternal(PageContext<SysUser> context)

@@ -1,1 +1,1 @@
-<%@ WebHandler Language="C#" Class="GwTransfer" %>
+<%@ WebHandler Language="C#" Class="GwTransferHandler" %>

@@ -6,7 +6,7 @@ using Common;
 using Dao;
 using Model;
 
-public class GwTransfer : PageHandler<SysUser>
+public class GwTransferHandler : PageHandler<SysUser>
 {
     GwTransferDao _dao = new GwTransferDao();
     public override JsonPageResult ProcessRequestInternal(PageContext<SysUser> context)
