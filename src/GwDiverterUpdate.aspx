@@ -21,7 +21,7 @@
     </table>
     <p>新导流项通道：移动<select name="NewCMOPID"><%= GetOpOptions(0) %></select>
         联通<select name="NewCUOPID"><%= GetOpOptions(0) %></select> 电信<select name="NewCTOPID"><%= GetOpOptions(0) %></select></p>
-    <p>省份：<%= GwtPrivnce() %></p>
+    <p>省份：<%= GetProvinceOptions() %></p>
     <input type="hidden" id="DataDiverterItem" value="<%= HttpUtility.HtmlEncode(DataDiverterItem) %>" />
     <p><input type="button" value="返 回" onclick="location.href='GwDiverter.aspx';" /></p>
 </asp:Content>

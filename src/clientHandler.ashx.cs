@@ -216,16 +216,16 @@ public class GwClientHandler : PageHandler<SysUser>
     private JsonPageResult UpdateWhite(PageContext<SysUser> context)
     {
         string ClientId = context.GetString("clientID");
-        string SpID = context.GetString("mobileData");
-        _Dao.UpdateWhiteList(ClientId, SpID);
+        string mobileData = context.GetString("mobileData");
+        _Dao.UpdateWhiteList(ClientId, mobileData);
         return new JsonPageResult(true, "客户白名单保存成功！");
     }
     private JsonPageResult UpdateBlack(PageContext<SysUser> context)
     {
         string ClientId = context.GetString("clientID");
-        string SpID = context.GetString("mobileData");
+        string mobileData = context.GetString("mobileData");
 
-        _Dao.UpdateBlackList(ClientId, SpID);
+        _Dao.UpdateBlackList(ClientId, mobileData);
         return new JsonPageResult(true, "客户黑名单保存成功！");
     }
 
@@ -352,17 +352,17 @@ public class GwClientHandler : PageHandler<SysUser>
                 files[0].SaveAs(uploadFilePath);
                 try
                 {
-                    GwClientCertification module = new GwClientCertification();
-                    module.Client_ID = ClientId;
-                    module.Certificate_Path = uploadFilePath;
-                    module.Client_Classes = 0;
-                    module.Audit_Status = 1;
-                    module.Certification_Time = System.DateTime.Now;
-                    module.Operator = context.OperatorID;
-                    module.Upload_Time = System.DateTime.Now;
-                    module.Remark = "管理后台操作创建";
+                    GwClientCertification certification = new GwClientCertification();
+                    certification.Client_ID = ClientId;
+                    certification.Certificate_Path = uploadFilePath;
+                    certification.Client_Classes = 0;
+                    certification.Audit_Status = 1;
+                    certification.Certification_Time = System.DateTime.Now;
+                    certification.Operator = context.OperatorID;
+                    certification.Upload_Time = System.DateTime.Now;
+                    certification.Remark = "管理后台操作创建";
                     GwClientCertificationDao dao = new GwClientCertificationDao();
-                    dao.Insert(module);
+                    dao.Insert(certification);
                 }
                 catch (Exception msg)
                 {
@@ -371,20 +371,20 @@ public class GwClientHandler : PageHandler<SysUser>
             }
         }
 
-        GwClient onfo = new GwClient();
-        onfo.ClientID = ClientId;
-        onfo.Password = password;
-        onfo.ClientName = clientName;
-        onfo.Address = address;
-        onfo.Remark = remark;
-        onfo.Telephone = telephone;
-        onfo.Agent = agent;
-        onfo.PermissionData = streamListData;
-        onfo.ParentId = context.OperatorID;
-        onfo.Certification_Status = 1;
-        onfo.Company = company;
+        GwClient info = new GwClient();
+        info.ClientID = ClientId;
+        info.Password = password;
+        info.ClientName = clientName;
+        info.Address = address;
+        info.Remark = remark;
+        info.Telephone = telephone;
+        info.Agent = agent;
+        info.PermissionData = streamListData;
+        info.ParentId = context.OperatorID;
+        info.Certification_Status = 1;
+        info.Company = company;
 
-        _Dao.Add(onfo);
+        _Dao.Add(info);
 
         return new JsonPageResult(true, "创建账户成功！");
     }

@@ -128,7 +128,7 @@ public partial class GwDiverterUpdate : PageBase<SysUser>
             return options.ToString();
         }
     }
-    public string GwtPrivnce() 
+    public string GetProvinceOptions() 
     {
         using (GwMobileAreaDao dao = new GwMobileAreaDao())
         {

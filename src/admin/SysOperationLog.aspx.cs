@@ -15,15 +15,15 @@ public partial class SysOperationLog : PageBase<SysUser>, System.Web.SessionStat
     /// </summary>
     public string IP;
     /// <summary>
-    /// IP1
+    /// 请求的直连地址
     /// </summary>
-    public string IP1;
+    public string UserHostAddress;
 
     protected void Page_Load(object sender, EventArgs e)
     {
         this.CheckRight("404", FailedOperation.ThrowException);
         IP = ((HandlerContext)AppContext).ClientIP;
-        IP1 = this.Request.UserHostAddress;
+        UserHostAddress = this.Request.UserHostAddress;
     }
 
     protected string MenuOptions()

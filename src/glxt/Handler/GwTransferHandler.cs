@@ -35,9 +35,9 @@ public class GwTransferHandler : PageHandler<SysUser>
         int pageIndex = context.GetInt("pageIndex", 1);
         int pageSize = context.GetInt("pageSize", 20);
         string html = "";
-        using (GwTransferDao giftDao = new GwTransferDao())
+        using (GwTransferDao dao = new GwTransferDao())
         {
-            var data = giftDao.LoadInfoList(mobile, out total, pageIndex, pageSize);
+            var data = dao.LoadInfoList(mobile, out total, pageIndex, pageSize);
             if (data != null && data.Count > 0)
             {
                 foreach (var item in data)

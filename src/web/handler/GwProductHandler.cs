@@ -73,9 +73,9 @@ public class GwProductHandler : PageHandler<SysUser>
         {
             if (_GwProductClassList == null)
             {
-                using (GwProductDao opDao = new GwProductDao())
+                using (GwProductDao dao = new GwProductDao())
                 {
-                    _GwProductClassList = opDao.getGwProductClassList();
+                    _GwProductClassList = dao.getGwProductClassList();
                 }
             }
             return _GwProductClassList;
@@ -87,9 +87,9 @@ public class GwProductHandler : PageHandler<SysUser>
         {
             if (_GwOpGroupList == null)
             {
-                using (GwOpGroupDao opDao = new GwOpGroupDao())
+                using (GwOpGroupDao dao = new GwOpGroupDao())
                 {
-                    _GwOpGroupList = opDao.GetGroupList();
+                    _GwOpGroupList = dao.GetGroupList();
                 }
             }
             return _GwOpGroupList;
@@ -101,9 +101,9 @@ public class GwProductHandler : PageHandler<SysUser>
         {
             if (_SysXhList == null)
             {
-                using (SysXhDao opDao = new SysXhDao())
+                using (SysXhDao dao = new SysXhDao())
                 {
-                    _SysXhList = opDao.GetSysXhList();
+                    _SysXhList = dao.GetSysXhList();
                 }
             }
             return _SysXhList;
@@ -351,12 +351,12 @@ public class GwProductHandler : PageHandler<SysUser>
             int fileSize = uploadFiles[0].ContentLength;
             String fileType = uploadFiles[0].ContentType;
             String fileName = uploadFiles[0].FileName;
-            String prefix = System.IO.Path.GetExtension(fileName);
-            if ((prefix.ToLower() == ".jpg") || (prefix.ToLower() == ".jpeg") || (prefix.ToLower() == ".gif") || (prefix.ToLower() == ".png"))
+            String fileExtension = System.IO.Path.GetExtension(fileName);
+            if ((fileExtension.ToLower() == ".jpg") || (fileExtension.ToLower() == ".jpeg") || (fileExtension.ToLower() == ".gif") || (fileExtension.ToLower() == ".png"))
             {
                 System.IO.Stream fileContent = uploadFiles[0].InputStream;
-                String name_old = System.IO.Path.GetFileName(gwProduct.id) + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + prefix;     //文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)
-                String uploadFilePath = "/static/images/productIcon/" + name_old;
+                String uploadFileName = System.IO.Path.GetFileName(gwProduct.id) + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;     //文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)
+                String uploadFilePath = "/static/images/productIcon/" + uploadFileName;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
                 uploadFiles[0].SaveAs(filepath);
                 gwProduct.icon = uploadFilePath;
@@ -419,12 +419,12 @@ public class GwProductHandler : PageHandler<SysUser>
             int fileSize = uploadFiles[0].ContentLength;
             String fileType = uploadFiles[0].ContentType;
             String fileName = uploadFiles[0].FileName;
-            String prefix = System.IO.Path.GetExtension(fileName);
-            if ((prefix.ToLower() == ".jpg") || (prefix.ToLower() == ".jpeg") || (prefix.ToLower() == ".gif") || (prefix.ToLower() == ".png"))
+            String fileExtension = System.IO.Path.GetExtension(fileName);
+            if ((fileExtension.ToLower() == ".jpg") || (fileExtension.ToLower() == ".jpeg") || (fileExtension.ToLower() == ".gif") || (fileExtension.ToLower() == ".png"))
             {
                 System.IO.Stream fileContent = uploadFiles[0].InputStream;
-                String name_old = gwProduct.id + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + prefix;     /*文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)*/
-                String uploadFilePath = "/static/images/productIcon/" + name_old;
+                String uploadFileName = gwProduct.id + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;     /*文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)*/
+                String uploadFilePath = "/static/images/productIcon/" + uploadFileName;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
                 uploadFiles[0].SaveAs(filepath);
                 gwProduct.icon = uploadFilePath;
