@@ -31,7 +31,7 @@ public class GwRptCodeUpdate : PageBase<Model.SysUser>, System.Web.SessionState.
             CheckRight("1032", Common.FailedOperation.Redirect);
             using (Dao.GwRptCodeDao dao = new Dao.GwRptCodeDao())
             {
-                string oldCode = Convert.ToString(Request["OldCode"]);
+                string oldCode = Request["OldCode"];
                 CurrentCode = dao.GetRptCode(oldCode);
             }
         }
@@ -40,7 +40,7 @@ public class GwRptCodeUpdate : PageBase<Model.SysUser>, System.Web.SessionState.
             CheckRight("1034", Common.FailedOperation.Redirect);
             using (Dao.GwRptCodeDao dao = new Dao.GwRptCodeDao())
             {
-                string oldCode = Convert.ToString(Request["OldCode"]);
+                string oldCode = Request["OldCode"];
                 if (dao.DeleteCode(oldCode))
                 {
                     Response.Write("<script type='text/javascript'>alert('删除成功！');location.href='GwRptCode.aspx';</script>");
@@ -58,7 +58,7 @@ public class GwRptCodeUpdate : PageBase<Model.SysUser>, System.Web.SessionState.
             CheckRight("1034", Common.FailedOperation.Redirect);
             using (Dao.GwRptCodeDao dao = new Dao.GwRptCodeDao())
             {
-                string[] codes = Convert.ToString(Request["OldCode"] ?? "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] codes = (Request["OldCode"] ?? "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 bool failed = false;
                 foreach (string code in codes)
                 {

@@ -111,7 +111,7 @@ public class GwClientHandler : PageHandler<SysUser>
                 html += "<tr><td colspan=\"8\">暂无信息</td></tr>";
             }
         }
-        return new JsonPageResult(true, new { TableList = html.ToString(), TotalCount = totalCount });
+        return new JsonPageResult(true, new { TableList = html, TotalCount = totalCount });
     }
 
     private JsonPageResult LoadGwClientAllPageList(PageContext<SysUser> context)
@@ -153,7 +153,7 @@ public class GwClientHandler : PageHandler<SysUser>
                 html += "<tr><td colspan=\"8\">暂无信息</td></tr>";
             }
         }
-        return new JsonPageResult(true, new { TableList = html.ToString(), TotalCount = totalCount });
+        return new JsonPageResult(true, new { TableList = html, TotalCount = totalCount });
     }
 
     private JsonPageResult SaveClientProduct(PageContext<SysUser> context)
@@ -198,7 +198,7 @@ public class GwClientHandler : PageHandler<SysUser>
                 html.AppendFormat("<option value=\"{0}\" selected>{1}</option>", 0, "请选择账号");
                 foreach (var item in list)
                 {
-                    if (Convert.ToString(980001) == item.SpID)
+                    if ("980001" == item.SpID)
                     {
                         html.AppendFormat("<option value=\"{0}\" selected>{1}-{2}</option>", item.SpID, item.ClientID, item.SpID);
                     }
@@ -329,10 +329,6 @@ public class GwClientHandler : PageHandler<SysUser>
         HttpFileCollection files = HttpContext.Current.Request.Files;
         if (files.Count > 0)
         {
-            //文件大小
-            int fileSize = files[0].ContentLength;
-            //文件类型
-            string fileType = files[0].ContentType;
             //文件名
             string fileName = files[0].FileName;
             //文件后缀
@@ -340,8 +336,6 @@ public class GwClientHandler : PageHandler<SysUser>
             //文件后缀须为图片格式
             if ((fileExtension.ToLower() == ".jpg" || fileExtension.ToLower() == ".jpeg" || fileExtension.ToLower() == ".gif" || fileExtension.ToLower() == ".png"))
             {
-                //声明一个Stream，将HttpPostFile的数据流装入
-                Stream fileStream = files[0].InputStream;
                 string uploadFileName = Path.GetFileName(ClientId) + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;
 
                 //生成新的文件名称

@@ -63,17 +63,14 @@ public class GwSmHandler : PageHandler<SysUser>
         string str = "";
         if (list != null && list.Count > 0)
         {
-            int i = 0;
             foreach (var item in list)
             {
-                i = i + 1;
                 string css = string.Empty;
                 string errMsg = string.Empty;
                 string InterfaceName = string.Empty;
                 GetSendInfo(item.APResult, item.OPResult, item.Stat, out css, out errMsg);
 
-                int ApIds = item.ApID;
-                GetInterface(ApIds.ToString(), out InterfaceName);
+                GetInterface(item.ApID.ToString(), out InterfaceName);
 
                 str += "<tr>";
                 str += "<td>" + item.APMID + "</td>";
@@ -93,7 +90,7 @@ public class GwSmHandler : PageHandler<SysUser>
                     ResendFlagName = "<span class='text-success'>补发记录</span>";
                 }
                 str += "<td>" + ResendFlagName + "</td>";//是否补发
-                if (item.OpDeliverTime.ToString() == "0001/1/1 0:00:00")
+                if (item.OpDeliverTime == DateTime.MinValue)
                 {
                     str += "<td>无法计算</td>";
                 }
@@ -129,7 +126,7 @@ public class GwSmHandler : PageHandler<SysUser>
         {
             str += "<tr><td colspan=\"22\" style=\"padding-left:5px;\">暂无信息</td></tr>";
         }
-        return new JsonPageResult(true, new { TableList = str.ToString(), TotalCount = totalCount });
+        return new JsonPageResult(true, new { TableList = str, TotalCount = totalCount });
     }
 
     private JsonPageResult LoadGwSmResendPageList(PageContext<SysUser> context)
@@ -174,18 +171,15 @@ public class GwSmHandler : PageHandler<SysUser>
         string str = "";
         if (list != null && list.Count > 0)
         {
-            int i = 0;
             foreach (var item in list)
             {
                 if (item.ResendStatus == 1 && item.ResendFlag == 0)
                 {
-                    i = i + 1;
                     string css = string.Empty;
                     string errMsg = string.Empty;
                     string InterfaceName = string.Empty;
                     GetSendInfo(item.APResult, item.OPResult, item.Stat, out css, out errMsg);
-                    int ApIds = item.ApID;
-                    GetInterface(ApIds.ToString(), out InterfaceName);
+                    GetInterface(item.ApID.ToString(), out InterfaceName);
                     str += "<tr>";
                     str += "<td>" + item.APMID + "</td>";
                     str += "<td>" + item.ClientID + "-" + item.SPID + "</td>";
@@ -223,7 +217,7 @@ public class GwSmHandler : PageHandler<SysUser>
         {
             str += "<tr><td colspan=\"22\" style=\"padding-left:5px;\">暂无信息</td></tr>";
         }
-        return new JsonPageResult(true, new { TableList = str.ToString(), TotalCount = totalCount });
+        return new JsonPageResult(true, new { TableList = str, TotalCount = totalCount });
     }
 
     private void GetInterface(string apid, out string InterfaceName)

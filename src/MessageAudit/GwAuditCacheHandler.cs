@@ -127,8 +127,6 @@ public class GwAuditCacheHandler : PageHandler<SysUser>
         string hashCode = context.GetString("hashCode");
         using (GwAuditCacheDao cacheDao = new GwAuditCacheDao())
         {
-            GwSpPrePatternDao patternDao = new GwSpPrePatternDao();
-            StringBuilder resultText = new StringBuilder();
             //修改缓存表
             if (!cacheDao.UpdateCacheStatus(hashCode, status))
             {
@@ -141,7 +139,6 @@ public class GwAuditCacheHandler : PageHandler<SysUser>
     private JsonPageResult AuditAll(PageContext<SysUser> context)
     {
         AuditingStatus status = (AuditingStatus)context.GetInt("status");
-        GwSpPrePatternDao patternDao = new GwSpPrePatternDao();
         using (GwAuditCacheDao cacheDao = new GwAuditCacheDao())
         {
             //当前短信记录的flag

@@ -61,6 +61,6 @@ public class GwDmHandler : PageHandler<SysUser>
         {
             html += "<tr><td colspan=\"12\" style=\"padding-left:5px;\">暂无信息</td></tr>";
         }
-        return new JsonPageResult(true, new { html = html.ToString(), totalCount = totalCount });
+        return new JsonPageResult(true, new { html = html, totalCount = totalCount });
     }
 }

@@ -74,7 +74,7 @@ public class GwMoRouteHandler : PageHandler<SysUser>
                 html += "<tr><td colspan=\"5\" style=\"text-align: center;\">暂无信息</td></tr>";
             }
         }
-        return new JsonPageResult(true, new { html = html.ToString(), totalCount = totalCount });
+        return new JsonPageResult(true, new { html = html, totalCount = totalCount });
     }
 
     private JsonPageResult Save(PageContext<SysUser> context)

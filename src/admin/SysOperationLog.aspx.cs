@@ -22,7 +22,7 @@ public partial class SysOperationLog : PageBase<SysUser>, System.Web.SessionStat
     protected void Page_Load(object sender, EventArgs e)
     {
         this.CheckRight("404", FailedOperation.ThrowException);
-        IP = ((HandlerContext)AppContext).ClientIP;
+        IP = AppContext.ClientIP;
         UserHostAddress = this.Request.UserHostAddress;
     }
 

@@ -84,7 +84,7 @@ public partial class _GwSpUpdate : WCommon.WebBase
         var apModels = BLLFactory<AP>.Instance.FindList(" APStatus=1 ", "APID");
         foreach (var model in apModels)
         {
-            string strCheck = (apID != null && apID == model.APID) ? "selected" : "";
+            string strCheck = (apID == model.APID) ? "selected" : "";
             sbOption.Append("<option value=\"" + model.APID + "\" " + strCheck + ">" + HttpUtility.HtmlEncode(model.APName) + "</option>");
         }
         return sbOption.ToString();
@@ -98,7 +98,7 @@ public partial class _GwSpUpdate : WCommon.WebBase
         {
             var tempModel = ApList.Where(xx => xx.APID == model.APID).FirstOrDefault();
             var providerName = tempModel != null ? tempModel.Provider : "";
-            string strCheck = (opID != null && opID == model.OpID) ? "selected" : "";
+            string strCheck = (opID == model.OpID) ? "selected" : "";
             sbOption.Append("<option value=\"" + model.OpID + "\" " + strCheck + ">" + HttpUtility.HtmlEncode(providerName) + "[" + HttpUtility.HtmlEncode(model.OpName) + "]" + "</option>");
         }
         return sbOption.ToString();
@@ -110,7 +110,7 @@ public partial class _GwSpUpdate : WCommon.WebBase
         var opGroupModels = BLLFactory<OperatorGroup>.Instance.FindList("", "OPGroupID");
         foreach (var model in opGroupModels)
         {
-            string strCheck = (opgroupID != null && opgroupID == model.OPGroupID) ? "selected" : "";
+            string strCheck = (opgroupID == model.OPGroupID) ? "selected" : "";
             sbOption.Append("<option value=\"" + model.OPGroupID + "\" " + strCheck + ">" + HttpUtility.HtmlEncode(model.GroupName) + "</option>");
         }
         return sbOption.ToString();
@@ -138,8 +138,7 @@ public partial class _GwSpUpdate : WCommon.WebBase
         int enabled = HPRequest.GetInt("ENABLED");
         string spid = HPRequest.GetString("SpID");
         string ctpattern = HPRequest.GetString("CTPattern");//包含的内容  
-        string bstr = BLLFactory<GwSp>.Instance.ExistsSpId(spid) ? "true" : "false";
-        bool isExist = actionstr == "add" ? bstr == "true" ? true : false : false;
+        bool isExist = actionstr == "add" && BLLFactory<GwSp>.Instance.ExistsSpId(spid);
         if (isExist)
         {
             MessageBox("选择的SpID:" + spid + "已存在，请重新选择!");

@@ -36,7 +36,7 @@ public class GwStatisProfitHandler : PageHandler<SysUser>
         string opid = context.GetString("opid");
         string statistype = context.GetString("statistype");
         StatisOption StatisOptions = (StatisOption)context.GetInt("statisoption");
-        List<GwOp> oplist = new List<GwOp>();
+        List<GwOp> oplist;
         using (GwOpDao dao = new GwOpDao())
         {
             oplist = dao.LoadInfoList();
@@ -103,7 +103,7 @@ public class GwStatisProfitHandler : PageHandler<SysUser>
         {
             return string.Empty;
         }
-        var op = oplist.Find(new Predicate<GwOp>(o => o.OpID == opID));
+        var op = oplist.Find(o => o.OpID == opID);
         if (op != null)
         {
             return string.Format("{0}-{1}", op.OpID, op.OpName);

@@ -55,7 +55,7 @@ public class GwTransferHandler : PageHandler<SysUser>
                 html += "<tr><td colspan=\"3\" style=\"text-align: center;\">暂无信息</td></tr>";
             }
         }
-        return new JsonPageResult(true, new { html = html.ToString(), total = total });
+        return new JsonPageResult(true, new { html = html, total = total });
     }
 
     /// <summary>

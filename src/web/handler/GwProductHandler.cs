@@ -161,7 +161,7 @@ public class GwProductHandler : PageHandler<SysUser>
             str += "<tr><td colspan=\"14\" style=\"padding-left:5px; text-align: center;\">暂无信息</td></tr>";
         }
 
-        return new JsonPageResult(true, new { str = str.ToString(), totalCount = totalCount });
+        return new JsonPageResult(true, new { str = str, totalCount = totalCount });
     }
 
     private JsonPageResult GetGwProduct(PageContext<SysUser> context)
@@ -348,13 +348,10 @@ public class GwProductHandler : PageHandler<SysUser>
         System.Web.HttpFileCollection uploadFiles = System.Web.HttpContext.Current.Request.Files;
         if (uploadFiles.Count > 0)
         {
-            int fileSize = uploadFiles[0].ContentLength;
-            String fileType = uploadFiles[0].ContentType;
             String fileName = uploadFiles[0].FileName;
             String fileExtension = System.IO.Path.GetExtension(fileName);
             if ((fileExtension.ToLower() == ".jpg") || (fileExtension.ToLower() == ".jpeg") || (fileExtension.ToLower() == ".gif") || (fileExtension.ToLower() == ".png"))
             {
-                System.IO.Stream fileContent = uploadFiles[0].InputStream;
                 String uploadFileName = System.IO.Path.GetFileName(gwProduct.id) + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;     //文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)
                 String uploadFilePath = "/static/images/productIcon/" + uploadFileName;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
@@ -416,13 +413,10 @@ public class GwProductHandler : PageHandler<SysUser>
         System.Web.HttpFileCollection uploadFiles = System.Web.HttpContext.Current.Request.Files;
         if (uploadFiles.Count > 0)
         {
-            int fileSize = uploadFiles[0].ContentLength;
-            String fileType = uploadFiles[0].ContentType;
             String fileName = uploadFiles[0].FileName;
             String fileExtension = System.IO.Path.GetExtension(fileName);
             if ((fileExtension.ToLower() == ".jpg") || (fileExtension.ToLower() == ".jpeg") || (fileExtension.ToLower() == ".gif") || (fileExtension.ToLower() == ".png"))
             {
-                System.IO.Stream fileContent = uploadFiles[0].InputStream;
                 String uploadFileName = gwProduct.id + "-" + DateTime.Now.ToString("yyyyMMddHHssmm") + fileExtension;     /*文件名.h 使用 ID_年月日时分秒.文件类型(.jpg)*/
                 String uploadFilePath = "/static/images/productIcon/" + uploadFileName;
                 string filepath = AppDomain.CurrentDomain.BaseDirectory + uploadFilePath;
