@@ -1,4 +1,4 @@
--- Part A: 后台账号、权限、菜单、系统参数
+-- 后台账号、权限、菜单、系统参数
 create table if not exists sys_user (
     userid varchar(32) primary key,
     username varchar(50) not null,

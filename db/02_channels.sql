@@ -1,4 +1,4 @@
--- Part B: 接入点、通道、客户、SP账号、手机号段
+-- 接入点、通道、客户、SP账号、手机号段
 create table if not exists gw_ap (
     apid int primary key,
     apname varchar(50) not null,

@@ -1,4 +1,4 @@
--- Part B: 上行路由、转运号码、短信记录(gw_sm、gw_dm由网关程序写入，此处只建空表)
+-- 上行路由、转运号码、短信记录(gw_sm、gw_dm由网关程序写入，此处只建空表)
 create table if not exists gw_mo_route (
     routeid serial primary key,
     opid int not null,

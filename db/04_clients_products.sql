@@ -1,4 +1,4 @@
--- Part C: 客户产品、认证资料、系统序号、产品、通道组
+-- 客户产品、认证资料、系统序号、产品、通道组
 create table if not exists sys_xh (
     xhid varchar(32) primary key,
     xhname varchar(50) not null,

@@ -1,4 +1,4 @@
--- Part D: 费用统计与内容审核缓存。两表都由网关程序写入(建表时为空)，本站统计、审核
+-- 费用统计与内容审核缓存。两表都由网关程序写入(建表时为空)，本站统计、审核
 -- 费用单位为厘，0..5 为按状态分列的费用
 create table if not exists gw_statis_profit (
     statistime timestamp not null,

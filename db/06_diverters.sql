@@ -1,4 +1,4 @@
--- Part E: 导流策略(每条策略若干导流项)、状态报告代码转换
+-- 导流策略(每条策略若干导流项)、状态报告代码转换
 create table if not exists gw_diverter (
     diverterid serial primary key,
     divertername varchar(50) not null,

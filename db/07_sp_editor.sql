@@ -1,4 +1,4 @@
--- Part F: SP账号编辑页(web/gwspupdate.aspx)的旧数据层 SMSModel: 每个实体一个表或视图 sm_类名
+-- SP账号编辑页(web/gwspupdate.aspx)的旧数据层 SMSModel: 每个实体一个表或视图 sm_类名
 create table if not exists sm_clientblack (
     clientblackid int primary key,
     blackname varchar(50) not null,

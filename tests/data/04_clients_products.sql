@@ -1,4 +1,4 @@
--- Part C: 客户与产品
+-- 客户与产品
 insert into gw_client (clientid, password, clientname, company, telephone, agent, account)
 values ('c_list', 'pw1234', '李四', '星河公司', '139', '代理甲', 'c_list');
 insert into gw_client (clientid) values ('c_upd'), ('c_del'), ('c_wb'), ('c_cp');

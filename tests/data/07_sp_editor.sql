@@ -1,4 +1,4 @@
--- Part F: 编辑页的下拉框数据与一个待编辑的账号
+-- 编辑页的下拉框数据与一个待编辑的账号
 insert into gw_client (clientid, clientname) values ('spedit', '编辑客户');
 insert into sm_clientblack (clientblackid, blackname, pri, effstatus) values (71, '营销拦截', 3, 0), (72, '失效拦截', 1, 1);
 insert into gw_diverter (diverterid, divertername) values (71, '广东导流');
